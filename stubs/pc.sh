@@ -1,0 +1,41 @@
+# Stand-in for a Windows 7 PC with IE 11 and .NET 3.5 (Windows is the host and is not rebuilt).
+# Sourced by start.sh and test.sh: makes a fresh PC in .pc/ with its own HOME, registry and TEMP,
+# maps user32, wininet and kernel32 to stubs/win32.c, and makes .pc/ (drive C:) the working folder;
+# starts Xvfb when there is no $DISPLAY.
+repo=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
+export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}" DOTNET_CLI_HOME="${DOTNET_CLI_HOME:-$HOME}"
+pc="$repo/.pc"
+rm -rf "$pc"
+mkdir -p "$pc/Users/user/.mono" "$pc/Temp"
+export HOME="$pc/Users/user" MONO_REGISTRY_PATH="$pc/Windows/registry" TEMP="$pc/Temp" TMPDIR="$pc/Temp" systemdrive=C:
+export PATH="$repo/stubs:$PATH"
+gcc -shared -fPIC -o "$pc/win32.so" "$repo/stubs/win32.c"
+cat > "$HOME/.mono/config" <<EOF
+<configuration>
+  <dllmap dll="i:user32.dll" target="$pc/win32.so"/>
+  <dllmap dll="i:wininet.dll" target="$pc/win32.so"/>
+  <dllmap dll="i:kernel32.dll"><dllentry dll="$pc/win32.so" name="GetDiskFreeSpaceEx" target="GetDiskFreeSpaceEx"/></dllmap>
+</configuration>
+EOF
+
+# reg ROOT KEY [VALUE...]: a key of Mono's registry, a folder whose values.xml holds its values
+reg() {
+  local dir="$1/$(printf %s "$2" | tr 'A-Z\\' 'a-z/')"
+  shift 2
+  mkdir -p "$dir"
+  [ $# = 0 ] || printf '<values>\n%s\n</values>\n' "$@" > "$dir/values.xml"
+}
+hklm="$MONO_REGISTRY_PATH/LocalMachine" hkcu="$HOME/.mono/registry/CurrentUser"
+reg "$hklm" 'SOFTWARE\Microsoft\Internet Explorer' '<value name="svcVersion" type="string">11.0.9600.19036</value>'
+reg "$hklm" 'SOFTWARE\Microsoft\NET Framework Setup\NDP\v3.5' '<value name="Version" type="string">3.5.30729.5420</value>'
+reg "$hklm" 'SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall'
+reg "$hklm" 'SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall'
+reg "$hkcu" 'SOFTWARE\Microsoft\Windows\CurrentVersion\Run'
+reg "$hkcu" 'Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION'
+if [ -z "${DISPLAY:-}" ]; then
+  Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &
+  export DISPLAY=:99
+  sleep 1
+fi
+trap 'kill $(jobs -p) 2>/dev/null' EXIT
+cd "$pc"
