@@ -3,6 +3,7 @@ namespace Install
     using Properties;
     using System;
     using System.ComponentModel;
+    using System.Configuration;
     using System.Diagnostics;
     using System.Drawing;
     using System.IO;
@@ -339,7 +340,7 @@ namespace Install
         private bool IsInstallNet4(string version = "4")
         {
             String maxVision = "0";
-            using (RegistryKey NDP = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "").OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
+            using (RegistryKey NDP = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
             {
                 // 遍历NDP下的所有子键
                 foreach (var versionKeyName in NDP.GetSubKeyNames())
@@ -776,10 +777,10 @@ namespace Install
         private string encryptedFileName = "cfi.dat";
         private string companyUrl = "http://www.gamebox-vendor.example";
         private string keygen = "YOUR_16_CHAR_KEY";
-        private string downUrl = "https://downloads.gamebox-vendor.example/";
-        private string confFileDownUrl = "http://res.gamebox-vendor.example/resouce/gamebox/channel_configs/agent/";
-        private string netDownUrl = "https://downloads.gamebox-vendor.example/dotNetFx40_Full_x86_x64.exe";
-        private string vc2013DownUrl = "https://downloads.gamebox-vendor.example/vcredist_x86.exe";
+        private string downUrl = ConfigurationManager.AppSettings["downUrl"];
+        private string confFileDownUrl = ConfigurationManager.AppSettings["confFileDownUrl"];
+        private string netDownUrl = ConfigurationManager.AppSettings["netDownUrl"];
+        private string vc2013DownUrl = ConfigurationManager.AppSettings["vc2013DownUrl"];
         private bool _installStatus = true; //安装状态
         public static bool IfWindowsSupport()//是否支持win6.1以上操作系统
         {

@@ -3,30 +3,27 @@ namespace Install.Tests
     using System.IO;
     using System.Reflection;
     using System.Windows.Forms;
+    using Microsoft.Win32;
     using Xunit;
 
     public class StartTests
     {
-        // 安装程序的产品名(游戏盒子)：测试宿主下Application.ProductName随调用的程序集而变
+        // 安装程序的产品名和公司名：测试宿主下Application.ProductName随调用的程序集而变
         public static readonly string ProductName = typeof(InstallFrom).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product;
-
-        public static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
+        public static readonly string CompanyName = typeof(InstallFrom).Assembly.GetCustomAttribute<AssemblyCompanyAttribute>().Company;
 
         [Fact]
         public void StartShowsTitleDefaultPathFreeSpaceAndInstallButtons()
         {
-            using (InstallFrom form = new InstallFrom())
+            Registry.LocalMachine.DeleteSubKeyTree(InstallTests.UninstallKey + ProductName, false);
+            using (InstallerWindow window = new InstallerWindow())
             {
-                form.Show();
-
-                Assert.Equal(ProductName, Find<Label>(form, "label_title").Text);
-                Assert.Equal(Path.Combine("C:\\Program Files\\", "drabezaGameBox"), Find<TextBox>(form, "textBox_path").Text);
-                Assert.Matches(@"^C盘可用空间为\d+M。$", Find<Label>(form, "label_diskSpace").Text);
-                Assert.True(Find<PictureBox>(form, "expressInstall").Enabled);
-                Assert.True(Find<Button>(form, "button_custom").Enabled);
+                Assert.Equal(ProductName, window.Find<Label>("label_title").Text);
+                Assert.Equal(Path.Combine("C:\\Program Files\\", "drabezaGameBox"), window.Find<TextBox>("textBox_path").Text);
+                Assert.Matches(@"^C盘可用空间为\d+M。$", window.Find<Label>("label_diskSpace").Text);
+                Assert.True(window.Find<PictureBox>("expressInstall").Enabled);
+                Assert.True(window.Find<Button>("button_custom").Enabled);
+                Assert.Empty(window.MessageBoxes);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace Install.Tests
         public static XmlDocument Decrypt(string path, string key)
         {
             XmlDocument doc = new XmlDocument { PreserveWhitespace = true };
-            doc.Load(path);
+            doc.LoadXml(File.ReadAllText(path));
             XmlElement element = (XmlElement)doc.GetElementsByTagName("EncryptedData", EncryptedXml.XmlEncNamespaceUrl)[0];
             EncryptedData data = new EncryptedData();
             data.LoadXml(element);

@@ -1,5 +1,6 @@
 namespace Utils
 {
+    using System.IO;
     using System.Security.Cryptography;
     using System.Security.Cryptography.Xml;
     using System.Text;
@@ -11,7 +12,7 @@ namespace Utils
         public void FileEncryption(string sourcePath, string targetPath, string elementName, string key)
         {
             XmlDocument xmlDoc = new XmlDocument { PreserveWhitespace = true };
-            xmlDoc.Load(sourcePath);
+            xmlDoc.LoadXml(File.ReadAllText(sourcePath)); // 按原样的文件名读取(Load会把路径当作URI)
             XmlElement element = (XmlElement)xmlDoc.GetElementsByTagName(elementName)[0];
             using (RijndaelManaged aes = new RijndaelManaged { Key = Encoding.UTF8.GetBytes(key) })
             {
