@@ -10,6 +10,6 @@ class GameBox
     static void Main(string[] args)
     {
         string exe = Assembly.GetEntryAssembly().Location;
-        File.AppendAllText(Path.ChangeExtension(exe, ".log"), "started " + string.Join(" ", args) + "\n");
+        File.AppendAllText(Path.ChangeExtension(exe, ".log"), "started" + string.Concat(System.Array.ConvertAll(args, arg => " " + arg)) + "\n");
     }
 }

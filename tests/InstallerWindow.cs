@@ -30,7 +30,15 @@ namespace Install.Tests
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form != this.Form).ToList())
                 {
                     FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    this.MessageBoxes.Add(box.Text + ": " + text?.GetValue(box));
+                    if (text == null)
+                    {
+                        // 浏览文件夹对话框：选中第一个文件夹(桌面)，按确定
+                        TreeView tree = box.Controls.OfType<TreeView>().First();
+                        tree.SelectedNode = tree.Nodes[0];
+                        box.AcceptButton.PerformClick();
+                        continue;
+                    }
+                    this.MessageBoxes.Add(box.Text + ": " + text.GetValue(box));
                     box.DialogResult = this.Answer;
                 }
             };
