@@ -42,7 +42,7 @@ if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:99
   sleep 1
 fi
-trap 'kill $(jobs -p) 2>/dev/null' EXIT
+trap 'kill $(jobs -p) 2>/dev/null || true' EXIT
 
 # The vendor's servers stand-in, and the installer's download settings pointed at it
 export GAMEBOX_PORT=8765
