@@ -13,13 +13,14 @@ export PATH="$repo/stubs:$PATH"
 # name: link the runtime installers' download paths in TEMP to where a start looks for them
 mkdir -p "$TEMP/gameboxSetup"
 for exe in dotNetFx40_Full_x86_x64.exe vcredist_x86.exe; do ln -s "$TEMP\\gameboxSetup\\$exe" "$TEMP/gameboxSetup/$exe"; done
+lib="$repo/stubs/bin/win32.so"
 mkdir -p "$repo/stubs/bin"
-gcc -shared -fPIC -o "$repo/stubs/bin/win32.so" "$repo/stubs/win32.c"
+gcc -shared -fPIC -o "$lib" "$repo/stubs/win32.c"
 cat > "$HOME/.mono/config" <<EOF
 <configuration>
-  <dllmap dll="i:user32.dll" target="$repo/stubs/bin/win32.so"/>
-  <dllmap dll="i:wininet.dll" target="$repo/stubs/bin/win32.so"/>
-  <dllmap dll="i:kernel32.dll"><dllentry dll="$repo/stubs/bin/win32.so" name="GetDiskFreeSpaceEx" target="GetDiskFreeSpaceEx"/></dllmap>
+  <dllmap dll="i:user32.dll" target="$lib"/>
+  <dllmap dll="i:wininet.dll" target="$lib"/>
+  <dllmap dll="i:kernel32.dll"><dllentry dll="$lib" name="GetDiskFreeSpaceEx" target="GetDiskFreeSpaceEx"/></dllmap>
 </configuration>
 EOF
 

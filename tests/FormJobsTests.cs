@@ -9,7 +9,7 @@ namespace Install.Tests
 
     public class FormJobsTests
     {
-        private const string DiskTooSmall = "系统提示: 磁盘不足100M或者不存在,请更换磁盘";
+        private const string DiskTooSmall = "磁盘不足100M或者不存在,请更换磁盘";
 
         [Fact]
         public void LicenceTickEnablesTheInstallButtonsAndTheLinkWritesTheLicence()
@@ -45,13 +45,13 @@ namespace Install.Tests
                 Assert.Empty(window.MessageBoxes);
 
                 path.Text = "\\Games\\drabezaGameBox";
-                Assert.Equal(DiskTooSmall.Substring(6), diskSpace.Text);
+                Assert.Equal(DiskTooSmall, diskSpace.Text);
                 window.Click("pictureBox_setup");
                 Assert.False(window.Find<Panel>("panel3").Visible);
 
                 window.Click("pictureBox_file");
                 Assert.Equal(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "drabezaGameBox"), path.Text);
-                Assert.Equal(new[] { DiskTooSmall, DiskTooSmall }, window.MessageBoxes);
+                Assert.Equal(new[] { "系统提示: " + DiskTooSmall, "系统提示: " + DiskTooSmall }, window.MessageBoxes);
 
                 window.Click("pictureBox_return");
                 Assert.True(window.Find<Panel>("panel1").Visible);
