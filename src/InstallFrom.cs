@@ -311,8 +311,16 @@ namespace Install
             }
             else
             {
-                System.Windows.Forms.MessageBox.Show("网络异常!", "系统提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                this.InstallAbort("网络异常!");
             }
+        }
+
+        // 安装中止：提示，回到首页并显示关闭按钮
+        private void InstallAbort(string text)
+        {
+            System.Windows.Forms.MessageBox.Show(text, "系统提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            this.pictureBox_close.Visible = true;
+            this.ShowPanel(this.panel1);
         }
         public bool IsInstallVc2013x86()
         {
@@ -468,6 +476,11 @@ namespace Install
 
         private void client_DownloadNetCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                this.InstallAbort("网络异常!");
+                return;
+            }
             string netPath = this._tempPath + MiscUtils.GetUrlFileName(this.netDownUrl);
             // 运行net4.0
             Process installProcess = Process.Start(netPath);
@@ -511,9 +524,14 @@ namespace Install
 
         private void client_DownloadVCCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                this.InstallAbort("网络异常!");
+                return;
+            }
             string vcPath = this._tempPath + MiscUtils.GetUrlFileName(this.vc2013DownUrl);
             //// vc2013运行
-            Process.Start(new ProcessStartInfo(vcPath, "/install /quiet /norestart")
+            Process vcSetup = Process.Start(new ProcessStartInfo(vcPath, "/install /quiet /norestart")
             {
                 UseShellExecute = false,
                 CreateNoWindow = true
@@ -521,13 +539,18 @@ namespace Install
             Thread thread = 
                 new Thread(() =>
                 {
-                    while (!IsInstallVc2013x86())
+                    while (!IsInstallVc2013x86() && !vcSetup.HasExited)
                     {
                         Thread.Sleep(500);
                     }
                     this.InvokeIfNeeded(
                         () =>
                         {
+                            if (!IsInstallVc2013x86())
+                            {
+                                this.InstallAbort("安装异常退出");
+                                return;
+                            }
                             this.SetProgressBar(100);
                             this.StartDownPackage();
                         });
@@ -540,6 +563,11 @@ namespace Install
 
         private void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                this.InstallAbort("网络异常!");
+                return;
+            }
             this._tempConfFilePath = this._tempPath + encryptedFileName;
             //开始下载
             using (var webClient1 = new WebClient())
@@ -556,6 +584,11 @@ namespace Install
 
         private void client_DownloadConfFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                this.InstallAbort("网络异常!");
+                return;
+            }
             SignXml xml = new SignXml();
             xml.FileEncryption(this._tempConfFilePath, this._installPath + this.encryptedFileName, "configuration", this.keygen);
         }
@@ -591,7 +624,8 @@ namespace Install
             this.InvokeIfNeeded(new Action(() =>
             {
                 Thread.Sleep(5000);
-                this.InstallComplete();
+                if (this.panel3.Visible) // 安装未中止
+                    this.InstallComplete();
             }));
         }
 
@@ -642,7 +676,7 @@ namespace Install
                     registryKey.SetValue("DisplayIcon", this._installPath + "Uninstall.exe");
                     registryKey.SetValue("DisplayName", Application.ProductName);
                     registryKey.SetValue("DisplayVersion", fileVersionInfo.FileVersion);
-                    registryKey.SetValue("EstimatedSize", MiscUtils.GetDirectoryLength(this._installPath), RegistryValueKind.DWord);
+                    registryKey.SetValue("EstimatedSize", MiscUtils.GetDirectoryLength(this._installPath) / 1024, RegistryValueKind.DWord);
                     registryKey.SetValue("InstallLocation", this._installPath);
                     registryKey.SetValue("Publisher", Application.CompanyName);
                     registryKey.SetValue("UninstallString", this._installPath + "Uninstall.exe");
@@ -803,10 +837,10 @@ namespace Install
                 return;
             uint IeMode = GeoEmulationModee(ieVersion);
             using (RegistryKey registeryKey =
-                Microsoft.Win32.Registry.CurrentUser.OpenSubKey(
-                    @"Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION", true))
+                Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
+                    @"Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION"))
             {
-                registeryKey.SetValue(_productName, IeMode, RegistryValueKind.DWord);
+                registeryKey.SetValue(productExeName, IeMode, RegistryValueKind.DWord);
             }
         }
 

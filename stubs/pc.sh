@@ -37,7 +37,6 @@ reg "$hklm" 'SOFTWARE\Microsoft\NET Framework Setup\NDP\v3.5' '<value name="Vers
 reg "$hklm" 'SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall'
 reg "$hklm" 'SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall'
 reg "$hkcu" 'SOFTWARE\Microsoft\Windows\CurrentVersion\Run'
-reg "$hkcu" 'Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION'
 if [ -z "${DISPLAY:-}" ]; then
   Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &
   export DISPLAY=:99

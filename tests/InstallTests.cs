@@ -4,6 +4,7 @@ namespace Install.Tests
     using System.Collections.Generic;
     using System.Configuration;
     using System.IO;
+    using System.Reflection;
     using System.Windows.Forms;
     using System.Xml;
     using Install.Properties;
@@ -70,7 +71,7 @@ namespace Install.Tests
                 Assert.Equal(installPath + "Uninstall.exe", key.GetValue("UninstallString"));
                 Assert.Equal(StartTests.CompanyName, key.GetValue("Publisher"));
                 Assert.Equal("http://www.gamebox-vendor.example", key.GetValue("URLInfoAbout"));
-                Assert.Equal((int)MiscUtils.GetDirectoryLength(installPath), key.GetValue("EstimatedSize"));
+                Assert.Equal((int)(MiscUtils.GetDirectoryLength(installPath) / 1024), key.GetValue("EstimatedSize"));
             }
 
             string name = StartTests.ProductName, exe = installPath + "GameBox.exe";
@@ -87,7 +88,7 @@ namespace Install.Tests
             }
             using (RegistryKey emulation = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION"))
             {
-                Assert.Equal(11000, emulation.GetValue(name));
+                Assert.Equal(11000, emulation.GetValue("GameBox.exe"));
             }
         }
 
@@ -118,6 +119,77 @@ namespace Install.Tests
 
                 AssertInstalled(window, installPath, false, false, true);
                 Assert.Equal("4.8.03761", Registry.LocalMachine.OpenSubKey(NetKey + @"\Full").GetValue("Version"));
+            }
+        }
+
+        // 安装中止：一个提示，回到首页，关闭按钮可见
+        private static void AssertAborted(InstallerWindow window, string message)
+        {
+            Assert.True(window.WaitFor(() => window.Find<Panel>("panel1").Visible));
+            Assert.True(window.Find<PictureBox>("pictureBox_close").Visible);
+            Assert.Equal(new[] { "系统提示: " + message }, window.MessageBoxes);
+        }
+
+        // 把一个下载地址指向服务器上没有的文件
+        private static void BreakDownload(InstallerWindow window, string setting)
+        {
+            FieldInfo url = typeof(InstallFrom).GetField(setting, BindingFlags.Instance | BindingFlags.NonPublic);
+            url.SetValue(window.Form, ((string)url.GetValue(window.Form)).Replace(":8765/", ":8765/missing/"));
+        }
+
+        [Theory]
+        [InlineData("netDownUrl", null)]
+        [InlineData("vc2013DownUrl", null)]
+        [InlineData("downUrl", "4.0.30319")]
+        public void AFailedDownloadStopsTheInstallAndGoesBackToTheStart(string setting, string netVersion)
+        {
+            SetRuntimes(netVersion);
+            using (InstallerWindow window = new InstallerWindow())
+            {
+                string installPath = window.Find<TextBox>("textBox_path").Text + "\\";
+                BreakDownload(window, setting);
+                window.Click("expressInstall");
+
+                AssertAborted(window, "网络异常!");
+                Assert.False(File.Exists(installPath + "Uninstall.exe"));
+            }
+        }
+
+        [Fact]
+        public void AFailedConfigurationDownloadIsNotReportedAsInstalled()
+        {
+            SetRuntimes("4.0.30319");
+            using (InstallerWindow window = new InstallerWindow())
+            {
+                BreakDownload(window, "confFileDownUrl");
+                window.Click("expressInstall");
+
+                AssertAborted(window, "网络异常!");
+                // 安装包照样解压完(5秒后)，过5秒本会报告完成
+                Assert.False(window.WaitFor(() => window.Find<Panel>("panel4").Visible, 15));
+            }
+        }
+
+        [Fact]
+        public void AFailedVcInstallStopsTheInstallAndGoesBackToTheStart()
+        {
+            SetRuntimes(null);
+            // VC++ 2013的安装程序失败：它要建的注册表项(替身PC上是个文件夹)被同名文件占住
+            string blocker = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") + "/LocalMachine/software/wow6432node/microsoft/devdiv/vc/servicing/12.0";
+            Directory.CreateDirectory(Path.GetDirectoryName(blocker));
+            File.WriteAllText(blocker, "");
+            try
+            {
+                using (InstallerWindow window = new InstallerWindow())
+                {
+                    window.Click("expressInstall");
+
+                    AssertAborted(window, "安装异常退出");
+                }
+            }
+            finally
+            {
+                File.Delete(blocker);
             }
         }
     }

@@ -112,6 +112,21 @@ namespace Install.Tests
             Assert.Equal("content of data/readme.txt", File.ReadAllText(this.folder + "out/data/readme.txt"));
         }
 
+        [Fact]
+        public void CompressLeavesOutEntriesThatLeaveTheTargetFolder()
+        {
+            string zipPath = this.folder + "package.zip";
+            using (ZipOutputStream zip = new ZipOutputStream(File.Create(zipPath)))
+            {
+                zip.PutNextEntry(new ZipEntry("../outside.txt"));
+                zip.PutNextEntry(new ZipEntry("GameBox.exe"));
+            }
+
+            Assert.Equal(new[] { "1/2", "2/2", "over" }, this.Unpack(zipPath, false, ""));
+            Assert.False(File.Exists(this.folder + "outside.txt"));
+            Assert.True(File.Exists(this.folder + "out/GameBox.exe"));
+        }
+
         // 按MS-SHLLINK格式读出快捷方式的目标、工作目录、参数和说明
         public static Dictionary<string, string> ReadShortcut(string path)
         {

@@ -1,5 +1,6 @@
 namespace Utils
 {
+    using System;
     using System.IO;
     using ICSharpCode.SharpZipLib.Zip;
 
@@ -12,7 +13,7 @@ namespace Utils
         public overDelegate overD;     // 全部解压完成
         public bool isRootPath;        // 为true时不保留压缩包内的目录，文件全部解压到目标文件夹
 
-        // 解压zip到目标文件夹(目标文件夹 + 项名)
+        // 解压zip到目标文件夹(目标文件夹 + 项名)；项名跳出目标文件夹(如"../")的项不解压
         public void Unpack(string zipPath, string targetFolder, string password)
         {
             using (ZipFile zipFile = new ZipFile(zipPath))
@@ -25,7 +26,8 @@ namespace Utils
                 foreach (ZipEntry entry in zipFile)
                 {
                     string path = targetFolder + (this.isRootPath ? Path.GetFileName(entry.Name) : entry.Name);
-                    if (entry.IsFile)
+                    bool inside = Path.GetFullPath(path).StartsWith(Path.GetFullPath(targetFolder), StringComparison.Ordinal);
+                    if (entry.IsFile && inside)
                     {
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
                         using (Stream input = zipFile.GetInputStream(entry))
@@ -34,7 +36,7 @@ namespace Utils
                             input.CopyTo(output);
                         }
                     }
-                    else if (!this.isRootPath)
+                    else if (!this.isRootPath && inside)
                     {
                         Directory.CreateDirectory(path);
                     }
