@@ -322,6 +322,17 @@ namespace Install
             this.pictureBox_close.Visible = true;
             this.ShowPanel(this.panel1);
         }
+
+        // 下载出错或被取消：中止安装
+        private bool DownloadFailed(AsyncCompletedEventArgs e)
+        {
+            bool failed = e.Error != null || e.Cancelled;
+            if (failed)
+            {
+                this.InstallAbort("网络异常!");
+            }
+            return failed;
+        }
         public bool IsInstallVc2013x86()
         {
             {
@@ -476,11 +487,8 @@ namespace Install
 
         private void client_DownloadNetCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Error != null || e.Cancelled)
-            {
-                this.InstallAbort("网络异常!");
+            if (this.DownloadFailed(e))
                 return;
-            }
             string netPath = this._tempPath + MiscUtils.GetUrlFileName(this.netDownUrl);
             // 运行net4.0
             Process installProcess = Process.Start(netPath);
@@ -524,11 +532,8 @@ namespace Install
 
         private void client_DownloadVCCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Error != null || e.Cancelled)
-            {
-                this.InstallAbort("网络异常!");
+            if (this.DownloadFailed(e))
                 return;
-            }
             string vcPath = this._tempPath + MiscUtils.GetUrlFileName(this.vc2013DownUrl);
             //// vc2013运行
             Process vcSetup = Process.Start(new ProcessStartInfo(vcPath, "/install /quiet /norestart")
@@ -563,11 +568,8 @@ namespace Install
 
         private void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Error != null || e.Cancelled)
-            {
-                this.InstallAbort("网络异常!");
+            if (this.DownloadFailed(e))
                 return;
-            }
             this._tempConfFilePath = this._tempPath + encryptedFileName;
             //开始下载
             using (var webClient1 = new WebClient())
@@ -584,11 +586,8 @@ namespace Install
 
         private void client_DownloadConfFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Error != null || e.Cancelled)
-            {
-                this.InstallAbort("网络异常!");
+            if (this.DownloadFailed(e))
                 return;
-            }
             SignXml xml = new SignXml();
             xml.FileEncryption(this._tempConfFilePath, this._installPath + this.encryptedFileName, "configuration", this.keygen);
         }
