@@ -64,31 +64,31 @@ namespace Install
 
         private string InitInstallPath()
         {
-            string str = string.Empty;
+            string installPath = string.Empty;
             try
             {
                 using (RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(this.GetRegUninstallLocal() + this._productName, true))
                 {
-                    str = registryKey.GetValue("InstallLocation", str).ToString();
+                    installPath = registryKey.GetValue("InstallLocation", installPath).ToString();
                 }
             }
             catch
             {
             }
-            if (string.IsNullOrEmpty(str))
+            if (string.IsNullOrEmpty(installPath))
             {
-                str = "D:\\";
-                if (!Directory.Exists(str))
+                installPath = "D:\\";
+                if (!Directory.Exists(installPath))
                 {
-                    str = System.Environment.ExpandEnvironmentVariables("%systemdrive%") + "\\Program Files (x86)\\";
-                    if (!Directory.Exists(str))
+                    installPath = System.Environment.ExpandEnvironmentVariables("%systemdrive%") + "\\Program Files (x86)\\";
+                    if (!Directory.Exists(installPath))
                     {
-                        str = System.Environment.ExpandEnvironmentVariables("%systemdrive%") + "\\Program Files\\";
+                        installPath = System.Environment.ExpandEnvironmentVariables("%systemdrive%") + "\\Program Files\\";
                     }
                 }
-                str = Path.Combine(str, this.installFolderName);
+                installPath = Path.Combine(installPath, this.installFolderName);
             }
-            return str;
+            return installPath;
         }
 
         private void Panel_background_MouseDown(object sender, MouseEventArgs e)
@@ -230,9 +230,9 @@ namespace Install
                 //删除注册表
                 try
                 {
-                    using (RegistryKey registryKey2 = Registry.LocalMachine.OpenSubKey(GetRegUninstallLocal(), true))
+                    using (RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(GetRegUninstallLocal(), true))
                     {
-                        registryKey2.DeleteSubKey(this._productName, false);
+                        registryKey.DeleteSubKey(this._productName, false);
                     }
                 }
                 catch
@@ -268,7 +268,7 @@ namespace Install
         {
             string strDisk = "";
             long diskFreeSpace = 0L;
-            string text2;
+            string diskTips;
             int index = this._installPath.IndexOf(':', 0);
             if (index != -1)
             {
@@ -278,16 +278,16 @@ namespace Install
 
             if (diskFreeSpace >= 100L)
             {
-                text2 = strDisk + "盘可用空间为" + diskFreeSpace.ToString() + "M。";
+                diskTips = strDisk + "盘可用空间为" + diskFreeSpace.ToString() + "M。";
                 this._installStatus = true;
             }
             else
             {
-                text2 = "磁盘不足100M或者不存在,请更换磁盘";
-                MessageBox.Show(text2, "系统提示");
+                diskTips = "磁盘不足100M或者不存在,请更换磁盘";
+                MessageBox.Show(diskTips, "系统提示");
                 this._installStatus = false;
             }
-            this.label_diskSpace.Text = text2;
+            this.label_diskSpace.Text = diskTips;
         }
 
         private void TextBox_path_TextChanged(object sender, EventArgs e)
@@ -358,7 +358,7 @@ namespace Install
         }
         private bool IsInstallNet4(string version = "4")
         {
-            String maxVision = "0";
+            String maxVersion = "0";
             using (RegistryKey NDP = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
             {
                 // 遍历NDP下的所有子键
@@ -369,22 +369,22 @@ namespace Install
                         var versionKey = NDP.OpenSubKey(versionKeyName);
                         //获取.NET Framework的安装程序中指定的版本
                         var currentKeyVersion = (string)versionKey.GetValue("Version", "");
-                        if (string.CompareOrdinal(currentKeyVersion, maxVision) > 0)
-                            maxVision = currentKeyVersion;
+                        if (string.CompareOrdinal(currentKeyVersion, maxVersion) > 0)
+                            maxVersion = currentKeyVersion;
                         //当vX.X下没有Version的时候遍历子键
                         if ((currentKeyVersion == ""))
                         {
                             foreach (string subKeyName in versionKey.GetSubKeyNames())
                             {
                                 currentKeyVersion = (string)versionKey.OpenSubKey(subKeyName).GetValue("Version", "");
-                                if (string.CompareOrdinal(currentKeyVersion, maxVision) > 0)
-                                    maxVision = currentKeyVersion;
+                                if (string.CompareOrdinal(currentKeyVersion, maxVersion) > 0)
+                                    maxVersion = currentKeyVersion;
                             }
                         }
                     }
                 }
             }
-            return string.CompareOrdinal(maxVision, version) > 0;
+            return string.CompareOrdinal(maxVersion, version) > 0;
         }
         private void SetTipsText(string downTips, string labelSize = "0M")
         {
@@ -425,8 +425,8 @@ namespace Install
         private void InitCatalog()
         {
             // 拼出最终安装的的文件完整路径
-            string text = this._installPath.Substring(this._installPath.Length - 1, 1);
-            if (!text.Equals("\\") && !text.Equals("/"))
+            string lastChar = this._installPath.Substring(this._installPath.Length - 1, 1);
+            if (!lastChar.Equals("\\") && !lastChar.Equals("/"))
             {
                 this._installPath += "\\";
             }
@@ -572,10 +572,10 @@ namespace Install
                 return;
             this._tempConfFilePath = this._tempPath + encryptedFileName;
             //开始下载
-            using (var webClient1 = new WebClient())
+            using (var webClient = new WebClient())
             {
-                webClient1.DownloadFileCompleted += client_DownloadConfFileCompleted;
-                webClient1.DownloadFileAsync(
+                webClient.DownloadFileCompleted += client_DownloadConfFileCompleted;
+                webClient.DownloadFileAsync(
                     new Uri(this.confFileDownUrl + this.channelName + ".xml"), this._tempConfFilePath);
             }
             SetTipsText("正在为您安装软件...", "");
@@ -597,12 +597,12 @@ namespace Install
             Thread thread = new Thread(() =>
             {
                 Thread.Sleep(5000);
-                string text = this._tempPath + this.packageName;
+                string packagePath = this._tempPath + this.packageName;
                 Compress compress = new Compress();
                 compress.UpNumObj = new Compress.UpNum(this.UpNum);
                 compress.overD = new Compress.overDelegate(this.ReleaseImport);
                 compress.isRootPath = false;
-                compress.Unpack(text, this._installPath, "");
+                compress.Unpack(packagePath, this._installPath, "");
             });
             thread.IsBackground = true;
             thread.Start();
@@ -612,9 +612,9 @@ namespace Install
         {
             this.InvokeIfNeeded(new Action(() =>
             {
-                int num2 = (int)Math.Round(index / num * 100.0, 0);
-                this.downloadBar.Value = num2;
-                this.label_value.Text = num2.ToString() + "%";
+                int percent = (int)Math.Round(index / num * 100.0, 0);
+                this.downloadBar.Value = percent;
+                this.label_value.Text = percent.ToString() + "%";
             }));
         }
 
@@ -682,9 +682,9 @@ namespace Install
                     registryKey.SetValue("URLInfoAbout", this.companyUrl);
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                MessageBox.Show(exception1.Message);
+                MessageBox.Show(exception.Message);
             }
         }
 
@@ -753,14 +753,14 @@ namespace Install
                 }
                 if (this.checkBox_startMenu.Checked)
                 {
-                    string str = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Programs) + "\\" + this._productName + "\\";
-                    if (!Directory.Exists(str))
+                    string startMenuFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Programs) + "\\" + this._productName + "\\";
+                    if (!Directory.Exists(startMenuFolder))
                     {
-                        Directory.CreateDirectory(str);
+                        Directory.CreateDirectory(startMenuFolder);
                     }
-                    shortcut.Save(str + this._productName + ".lnk");
+                    shortcut.Save(startMenuFolder + this._productName + ".lnk");
                     shortcut.Path = this._installPath + "Uninstall.exe";
-                    shortcut.Save(str + this._productName + "卸载.lnk");
+                    shortcut.Save(startMenuFolder + this._productName + "卸载.lnk");
                 }
                 if (this.checkBox_startUp.Checked)
                 {
@@ -771,9 +771,9 @@ namespace Install
                             registryKey.SetValue(this._productName, "\"" + this._installPath + this.productExeName + "\" /autorun");
                         }
                     }
-                    catch (Exception exception1)
+                    catch (Exception exception)
                     {
-                        MessageBox.Show(exception1.Message);
+                        MessageBox.Show(exception.Message);
                     }
                 }
             }
@@ -817,9 +817,9 @@ namespace Install
         private bool _installStatus = true; //安装状态
         public static bool IfWindowsSupport()//是否支持win6.1以上操作系统
         {
-            bool isWin7Plus = System.Environment.OSVersion.Version.Major > 6;
-            bool isVistaPlus = System.Environment.OSVersion.Version.Major == 6 && System.Environment.OSVersion.Version.Minor >= 1;
-            if (!isWin7Plus && !isVistaPlus)
+            bool isWin10Plus = System.Environment.OSVersion.Version.Major > 6;
+            bool isWin7Plus = System.Environment.OSVersion.Version.Major == 6 && System.Environment.OSVersion.Version.Minor >= 1;
+            if (!isWin10Plus && !isWin7Plus)
             {
                 return false;
             }
@@ -834,17 +834,17 @@ namespace Install
         {
             if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
                 return;
-            uint IeMode = GeoEmulationModee(ieVersion);
-            using (RegistryKey registeryKey =
+            uint IeMode = GetEmulationMode(ieVersion);
+            using (RegistryKey registryKey =
                 Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
                     @"Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION"))
             {
-                registeryKey.SetValue(productExeName, IeMode, RegistryValueKind.DWord);
+                registryKey.SetValue(productExeName, IeMode, RegistryValueKind.DWord);
             }
         }
 
         //返回对应的模式值
-        private uint GeoEmulationModee(int browserVersion)
+        private uint GetEmulationMode(int browserVersion)
         {
             uint mode = 11000;
             switch (browserVersion)
