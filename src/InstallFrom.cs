@@ -222,8 +222,7 @@ namespace Install
             if (this._installStatus)
             {
                 //关闭进程
-                Process[] processesByName = Process.GetProcessesByName(MiscUtils.GetFileName(this.productExeName));
-                foreach (Process process in processesByName)
+                foreach (Process process in Process.GetProcessesByName(MiscUtils.GetFileName(this.productExeName)))
                 {
                     process.Kill();
                 }
@@ -510,8 +509,7 @@ namespace Install
                 }
             }
             this.SetProgressBar(100);
-            var task = IsInstallVc2013x86();
-            if (!task)
+            if (!IsInstallVc2013x86())
             {
                 //安装VC2013
                 using (var webClient = new WebClient())
@@ -599,8 +597,8 @@ namespace Install
                 Thread.Sleep(5000);
                 string packagePath = this._tempPath + this.packageName;
                 Compress compress = new Compress();
-                compress.UpNumObj = new Compress.UpNum(this.UpNum);
-                compress.overD = new Compress.overDelegate(this.ReleaseImport);
+                compress.UpNumObj = this.UpNum;
+                compress.overD = this.ReleaseImport;
                 compress.isRootPath = false;
                 compress.Unpack(packagePath, this._installPath, "");
             });
@@ -610,22 +608,22 @@ namespace Install
 
         private void UpNum(double index, double num)
         {
-            this.InvokeIfNeeded(new Action(() =>
+            this.InvokeIfNeeded(() =>
             {
                 int percent = (int)Math.Round(index / num * 100.0, 0);
                 this.downloadBar.Value = percent;
                 this.label_value.Text = percent.ToString() + "%";
-            }));
+            });
         }
 
         private void ReleaseImport()
         {
-            this.InvokeIfNeeded(new Action(() =>
+            this.InvokeIfNeeded(() =>
             {
                 Thread.Sleep(5000);
                 if (this.panel3.Visible) // 安装未中止
                     this.InstallComplete();
-            }));
+            });
         }
 
         public delegate void Action();
@@ -690,7 +688,6 @@ namespace Install
 
         private void Label_license_Click(object sender, EventArgs e)
         {
-            string License = Resources.License;
             string tempPath = Path.GetTempPath() + this.tempFolderName;
             if (!Directory.Exists(tempPath))
             {
@@ -701,7 +698,7 @@ namespace Install
             {
                 using (var fs = new FileStream(tempPath, FileMode.Create))
                 {
-                    byte[] data = Encoding.UTF8.GetBytes(License);
+                    byte[] data = Encoding.UTF8.GetBytes(Resources.License);
                     fs.Write(data, 0, data.Length);
                     fs.Flush();
                 }
@@ -725,14 +722,12 @@ namespace Install
 
         private void Label_license_MouseEnter(object sender, EventArgs e)
         {
-            Font font = new Font(this.label_license.Font.FontFamily, this.label_license.Font.Size, FontStyle.Underline);
-            this.label_license.Font = font;
+            this.label_license.Font = new Font(this.label_license.Font.FontFamily, this.label_license.Font.Size, FontStyle.Underline);
         }
 
         private void Label_license_MouseLeave(object sender, EventArgs e)
         {
-            Font font = new Font(this.label_license.Font.FontFamily, this.label_license.Font.Size, FontStyle.Regular);
-            this.label_license.Font = font;
+            this.label_license.Font = new Font(this.label_license.Font.FontFamily, this.label_license.Font.Size, FontStyle.Regular);
         }
 
         private void CreateShortcuts()
@@ -896,14 +891,13 @@ namespace Install
         }
 
 
-        private void ShowPanel(object sender)
+        private void ShowPanel(Panel panel)
         {
             this.panel1.Visible = false;
             this.panel2.Visible = false;
             this.panel3.Visible = false;
             this.panel4.Visible = false;
-            var showPanel = (Panel)sender;
-            showPanel.Visible = true;
+            panel.Visible = true;
         }
 
         // 执行cmd
