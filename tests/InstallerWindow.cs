@@ -72,6 +72,8 @@ namespace Install.Tests
         {
             this.timer.Dispose();
             this.Form.Dispose();
+            // 取走Application.Exit留下的退出消息：不然它会立即结束下一个测试的第一个消息框
+            Application.DoEvents();
         }
     }
 }
