@@ -7,7 +7,7 @@ namespace Install.Tests
     using Install.Properties;
     using Xunit;
 
-    public class FormJobsTests
+    public class FormTests
     {
         private const string DiskTooSmall = "磁盘不足100M或者不存在,请更换磁盘";
 
