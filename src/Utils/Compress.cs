@@ -23,10 +23,11 @@ namespace Utils
                     zipFile.Password = password;
                 }
                 int index = 0;
+                string targetFullPath = Path.GetFullPath(targetFolder);
                 foreach (ZipEntry entry in zipFile)
                 {
                     string path = targetFolder + (this.isRootPath ? Path.GetFileName(entry.Name) : entry.Name);
-                    bool inside = Path.GetFullPath(path).StartsWith(Path.GetFullPath(targetFolder), StringComparison.Ordinal);
+                    bool inside = Path.GetFullPath(path).StartsWith(targetFullPath, StringComparison.Ordinal);
                     if (entry.IsFile && inside)
                     {
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
